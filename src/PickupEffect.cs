@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Seconds before the spawned effect is removed.
+/// </summary>
+public class PickupEffect : MonoBehaviour 
+{
+	public float timeUntilUnspawn;
+	
+}
