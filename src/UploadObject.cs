@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Builds analytics events for game and app lifecycle moments; Upload is empty, so nothing leaves
-/// the device.
+/// Builds analytics events for game and app lifecycle moments; Upload logs each one as JSON, and
+/// nothing leaves the device.
 /// </summary>
 public class UploadObject 
 {
@@ -57,5 +57,6 @@ public class UploadObject
 	
 	void Upload(object o)
 	{
+		Debug.Log(ObjectToJson.ConvertObject(o));
 	}
 }
