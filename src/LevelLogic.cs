@@ -127,6 +127,7 @@ public class LevelLogic : MonoBehaviour
 			{
 				//pauseState is the same, early-out
 			}
+			pausedWithPhysics = freezePhysics;
 			return;
 		}
 		

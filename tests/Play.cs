@@ -22,7 +22,7 @@ public abstract class Play : IDisposable
 
 	public void Dispose()
 	{
-		Assert.Empty(Engine.Log.Where(line => line.StartsWith("Error")));
+		Assert.DoesNotContain(Engine.Log, line => line.StartsWith("Error"));
 	}
 
 	/// <summary>Saves a profile as the game would have, before it starts.</summary>
@@ -57,6 +57,12 @@ public abstract class Play : IDisposable
 	protected static GameObject Find(string name)
 	{
 		return Host.Find(name);
+	}
+
+	/// <summary>Whether the named part of the object is active.</summary>
+	protected static bool Shown(GameObject o, string part)
+	{
+		return o.GetComponentsInChildren<Transform>(true).First(t => t.name == part).gameObject.activeInHierarchy;
 	}
 
 	protected static string Text(string name)
