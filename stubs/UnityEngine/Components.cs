@@ -29,8 +29,6 @@ namespace UnityEngine
 		public int layer;
 		public bool enabled;
 		public float time;
-		public float speed = 1;
-		public float weight = 1;
 		public float length { get { return clip.length; } }
 		public float normalizedTime { get { return time / clip.length; } set { time = value * clip.length; } }
 	}
@@ -74,7 +72,6 @@ namespace UnityEngine
 				if (other != s && other.layer == s.layer)
 					Stop(other);
 			s.enabled = true;
-			s.weight = 1;
 			return true;
 		}
 
@@ -89,7 +86,6 @@ namespace UnityEngine
 				Stop(s);
 			else
 				s.enabled = true;
-			s.weight = targetWeight;
 		}
 
 		public void Stop() { states.ForEach(Stop); }
@@ -113,7 +109,7 @@ namespace UnityEngine
 				if (!s.enabled)
 					continue;
 				float from = s.time;
-				s.time += deltaTime * s.speed;
+				s.time += deltaTime;
 				foreach (AnimationEvent e in s.clip.events)
 					if ((e.time > from || (from == 0 && e.time == 0)) && e.time <= s.time && gameObject)
 						gameObject.SendMessage(e.functionName, null, SendMessageOptions.RequireReceiver);
@@ -133,7 +129,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
 		public bool ignoreListenerVolume;
 		[NonSerialized] float playingUntil = -1;
 
@@ -244,8 +239,6 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 
-	public class Texture2D : Texture { }
-
 	public class TextMesh : Component
 	{
 		public string text = "";
@@ -266,10 +259,7 @@ namespace UnityEngine
 	{
 		public float time;
 		public bool enableEmission = true;
-		[NonSerialized] bool playing;
-		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; }
-		public void Stop() { playing = false; }
+		public void Play() { }
 		public void Clear() { }
 	}
 }

@@ -30,8 +30,6 @@ namespace UnityEngine
 			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
 		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -140,7 +138,6 @@ namespace UnityEngine
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
@@ -157,7 +154,6 @@ namespace UnityEngine
 		public static float value { get { return (float)random.NextDouble(); } }
 		public static float Range(float min, float max) { return min + (max - min) * value; }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static void InitState(int seed) { random = new System.Random(seed); }
 	}
 
 	public struct Keyframe

@@ -202,7 +202,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -248,8 +248,6 @@ namespace UnityEngine
 			set { localRotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 local = localRotation * Vector3.Scale(localScale, p) + localPosition;
@@ -263,9 +261,7 @@ namespace UnityEngine
 			return new Vector3(v.x / localScale.x, v.y / localScale.y, v.z / localScale.z);
 		}
 
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 }

@@ -38,12 +38,11 @@ namespace UnityEngine
 		public Touch(int fingerId, Vector2 position, TouchPhase phase) { this.fingerId = fingerId; this.position = position; this.phase = phase; }
 	}
 
-	public enum KeyCode { None, A, P }
+	public enum KeyCode { A, P }
 
 	public static class Input
 	{
 		public static Touch[] touches { get { return Engine.Touches.ToArray(); } }
-		public static int touchCount { get { return Engine.Touches.Count; } }
 		public static Vector3 mousePosition { get { return Engine.MousePosition; } }
 
 		/// <summary>A touch that begins also counts as the left mouse button going down, as on a
@@ -65,11 +64,10 @@ namespace UnityEngine
 		public static int height = 768;
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { IPhonePlayer }
 
 	public class AsyncOperation
 	{
-		public bool isDone;
 	}
 
 	public static class Application
@@ -92,7 +90,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.WriteLine(message == null ? "Null" : message.ToString()); }
-		public static void LogError(object message) { Engine.Error(message == null ? "Null" : message.ToString()); }
 	}
 
 	/// <summary>Kept for the run only.</summary>
@@ -109,7 +106,7 @@ namespace UnityEngine
 	/// <summary>There is no art here: every resource is a blank texture named by its path.</summary>
 	public static class Resources
 	{
-		public static Object Load(string path) { return new Texture2D { name = path }; }
+		public static Object Load(string path) { return new Texture { name = path }; }
 		public static void UnloadUnusedAssets() { }
 	}
 
