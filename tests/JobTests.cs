@@ -113,7 +113,9 @@ public class JobTests : Play
 		Run("wait:1.5");
 		Assert.True(One<FollowCamera>().IsSideways);
 		Assert.True(PipeControl.instance.IsPaused);
-		Run("wait:2.5");
+		Run("drag:600,300:600,300:0.03", "wait:0.3");
+		Assert.True(cart.transform.position.y > -4);
+		Run("wait:2.2");
 		Assert.False(One<FollowCamera>().IsSideways);
 		Assert.False(PipeControl.instance.IsPaused);
 	}
@@ -159,6 +161,7 @@ public class JobTests : Play
 		// (11 gold + 2 boosts) * 100 points, times level 1's multiplier of 1.5.
 		Assert.Equal(50 + 1950, saved.GamePoints);
 		Assert.Equal("50 Points", Text("GamePoints"));
+		Assert.True(Logged("achievement complete_lvl_1"));
 
 		Run("wait:6");
 		Assert.Equal("2000 Points", Text("GamePoints"));
@@ -202,6 +205,8 @@ public class JobTests : Play
 		Assert.Equal(1, Time.timeScale);
 		Run("hold:LeftButton:0.2");
 		Assert.True(PipeControl.instance.LogicalAngle.Radians > 0.1f);
+		Run("twotap:600,300", "wait:0.3");
+		Assert.True(One<CartLogic>().transform.position.y < -4.5f);
 
 		Run("tap:PauseButton", "tap:MenuButton", "wait:1");
 		Assert.Equal("Menu", Application.loadedLevelName);
