@@ -462,25 +462,13 @@ public static class Scenes
 		CartAnimations cartAnimations = Add<CartAnimations>(cart);
 		cartAnimations.cartAnimation = Anim(model, false, clips);
 		cartAnimations.cartLogic = logic;
-		cartAnimations.idle = clips[0];
-		cartAnimations.jumpIn = clips[1];
-		cartAnimations.pickup = clips[2];
-		cartAnimations.speedUp = clips[3];
-		cartAnimations.jump = clips[4];
-		cartAnimations.jumpAnticipation = clips[5];
-		cartAnimations.gravityInversed = clips[6];
+		CartClips(cartAnimations, clips);
 
 		GameObject dwarf = Visual("Dwarf", model, 0, 1, 0);
 		DwarfAnimations dwarfAnimations = Add<DwarfAnimations>(dwarf);
 		dwarfAnimations.dwarfAnimation = Anim(dwarf, false, clips);
 		dwarfAnimations.cartLogic = logic;
-		dwarfAnimations.idle = clips[0];
-		dwarfAnimations.jumpIn = clips[1];
-		dwarfAnimations.pickup = clips[2];
-		dwarfAnimations.speedUp = clips[3];
-		dwarfAnimations.jump = clips[4];
-		dwarfAnimations.jumpAnticipation = clips[5];
-		dwarfAnimations.gravityInversed = clips[6];
+		CartClips(dwarfAnimations, clips);
 		DwarfBellyButton belly = Add<DwarfBellyButton>(dwarf);
 		belly.belly = MakeButton("Belly", dwarf, 0, 0.5f, 1.2f, 1.2f, false);
 		belly.belly.GetComponent<BoxCollider>().size = new Vector3(1.2f, 1.2f, 3);
@@ -496,6 +484,15 @@ public static class Scenes
 		sounds.soundSpeedBoostVO = Sound<AudioHandler>("SpeedBoostVO", cart);
 		sounds.soundStartVO = Sound<AudioHandler>("StartVO", cart);
 		return Engine.Prefab(cart);
+	}
+
+	/// <summary>CartAnimations and DwarfAnimations name their clips alike; a scene file sets them by
+	/// field name too.</summary>
+	static void CartClips(Component animations, AnimationClip[] clips)
+	{
+		string[] fields = { "idle", "jumpIn", "pickup", "speedUp", "jump", "jumpAnticipation", "gravityInversed" };
+		for (int i = 0; i < fields.Length; i++)
+			animations.GetType().GetField(fields[i]).SetValue(animations, clips[i]);
 	}
 
 	/// <summary>The follow camera under a still root, so that the sideways transition it adds on

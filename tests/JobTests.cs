@@ -131,7 +131,10 @@ public class JobTests : Play
 		Run("drag:200,200:500,200:0.2", "wait:1");
 		Assert.True(cart.transform.position.y < -9);
 		Assert.Equal(0, Saved().Levels[1].NumberOfTimesCompletedWithoutDying);
+		Assert.True(Logged("\"score\": " + gold + " ,  \"speed_boosts\": 0"));
+		Assert.True(Logged("\"type\": \"died\""));
 		Run("wait:1.5");
+		Assert.True(Logged("Analytics page view: Level1_Death"));
 		Assert.Equal(gold, One<GameOverMenu>().scoreText.text);
 		Assert.Equal("0", One<GameOverMenu>().boostText.text);
 		Assert.False(Find("Gold0").GetComponent<Renderer>().enabled);
@@ -162,6 +165,7 @@ public class JobTests : Play
 		Assert.Equal(50 + 1950, saved.GamePoints);
 		Assert.Equal("50 Points", Text("GamePoints"));
 		Assert.True(Logged("achievement complete_lvl_1"));
+		Assert.True(Logged("Analytics event: Level1 Level Summary Gold 11"));
 
 		Run("wait:6");
 		Assert.Equal("2000 Points", Text("GamePoints"));
@@ -246,11 +250,6 @@ public class JobTests : Play
 		Run("pause", "resume");
 		Assert.True(Logged("\"type\": \"application_quit\""));
 		Assert.True(Logged("\"type\": \"application_resume\""));
-		Run("tap:PlayButton", "drag:200,200:500,200:0.2", "wait:1");
-		Assert.True(Logged("\"score\": 2 ,  \"speed_boosts\": 0"));
-		Assert.True(Logged("\"type\": \"died\""));
 		Assert.True(Logged("\"control_method\": \"Touch\""));
-		Run("wait:2");
-		Assert.True(Logged("Analytics page view: Level1_Death"));
 	}
 }

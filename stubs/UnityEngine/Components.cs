@@ -29,7 +29,6 @@ namespace UnityEngine
 		public int layer;
 		public bool enabled;
 		public float time;
-		public float length { get { return clip.length; } }
 		public float normalizedTime { get { return time / clip.length; } set { time = value * clip.length; } }
 	}
 
@@ -39,7 +38,7 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public List<AnimationState> states = new List<AnimationState>();
+		List<AnimationState> states = new List<AnimationState>();
 
 		public void AddClip(AnimationClip added, string newName)
 		{

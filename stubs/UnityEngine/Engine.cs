@@ -22,9 +22,8 @@ namespace UnityEngine
 
 		/// <summary>Every line printed through Debug.Log or by the engine, in order.</summary>
 		public static readonly List<string> Log = new List<string>();
-		public static int Errors;
 		public static Action<string> Output = Console.WriteLine;
-		public static int FrameCount;
+		static int FrameCount;
 
 		// Input for the current frame, as the host sets it; cleared after each frame but the held
 		// buttons and the mouse position.
@@ -45,7 +44,6 @@ namespace UnityEngine
 
 		internal static void Error(string line)
 		{
-			Errors++;
 			WriteLine("Error: " + line);
 		}
 
@@ -60,7 +58,7 @@ namespace UnityEngine
 			scenes.Clear();
 			loadedIndex = pendingScene = -1;
 			Log.Clear();
-			Errors = FrameCount = 0;
+			FrameCount = 0;
 			Touches.Clear();
 			PlayerPrefs.DeleteAll();
 			Time.Reset();
@@ -220,7 +218,7 @@ namespace UnityEngine
 		internal static GameObject Find(string name)
 		{
 			foreach (GameObject o in SceneObjects())
-				if (o.name == name || (name.Contains("/") && PathOf(o).EndsWith(name)))
+				if (o.name == name)
 					return o;
 			return null;
 		}
@@ -298,9 +296,9 @@ namespace UnityEngine
 
 		internal static void SetEnabled(Behaviour b, bool value)
 		{
-			if (b.EnabledField == value)
+			if (b.isEnabled == value)
 				return;
-			b.EnabledField = value;
+			b.isEnabled = value;
 			if (b is MonoBehaviour mb && mb.awoken && Live(mb))
 				Invoke(mb, value ? "OnEnable" : "OnDisable", null);
 		}
@@ -459,7 +457,7 @@ namespace UnityEngine
 
 		internal static Object Copy(Object original, Vector3? position, Quaternion? rotation)
 		{
-			GameObject sourceRoot = original as GameObject ?? ((Component)original).gameObject;
+			GameObject sourceRoot = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			List<GameObject> copies = new List<GameObject>();

@@ -31,7 +31,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original)
 		{
@@ -105,7 +104,6 @@ namespace UnityEngine
 		{
 			Engine.Message(new[] { this }, methodName, value, options);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -113,7 +111,6 @@ namespace UnityEngine
 			for (Transform t = transform; t != null; t = t.parent) chain.Add(t.gameObject);
 			Engine.Message(chain, methodName, value, options);
 		}
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -160,10 +157,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessageUpwards(methodName, value, options); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { owner.SendMessageUpwards(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, value, options); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { owner.BroadcastMessage(methodName, null, options); }
 
@@ -172,21 +166,18 @@ namespace UnityEngine
 		public AudioSource audio { get { return owner.audio; } }
 		public Animation animation { get { return owner.animation; } }
 		public Camera camera { get { return owner.camera; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public GUIText guiText { get { return owner.guiText; } }
 	}
 
 	public class Behaviour : Component
 	{
-		bool isEnabled = true;
+		internal bool isEnabled = true;
 
 		public bool enabled
 		{
 			get { return isEnabled; }
 			set { Engine.SetEnabled(this, value); }
 		}
-
-		internal bool EnabledField { get { return isEnabled; } set { isEnabled = value; } }
 	}
 
 	public class Coroutine

@@ -99,7 +99,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return strings.ContainsKey(key); }
 		public static string GetString(string key, string defaultValue = "") { string s; return strings.TryGetValue(key, out s) ? s : defaultValue; }
 		public static void SetString(string key, string value) { strings[key] = value; }
-		public static void Save() { }
 		public static void DeleteAll() { strings.Clear(); }
 	}
 
@@ -112,7 +111,7 @@ namespace UnityEngine
 
 	public static class Shader
 	{
-		public static readonly Dictionary<string, float> globalFloats = new Dictionary<string, float>();
+		static readonly Dictionary<string, float> globalFloats = new Dictionary<string, float>();
 		public static void SetGlobalFloat(string name, float value) { globalFloats[name] = value; }
 	}
 
