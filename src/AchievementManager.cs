@@ -118,6 +118,7 @@ public class AchievementManager
 		// The flag is set before the recursive call below, so that call does not report the same
 		// award again.
 		profile.Data.AchievementLookup[index] = true;
+		profile.Save();
 		
 		string identifier = AchievementIdToString(id);
 		GameCenter.ReportAchievement(identifier);

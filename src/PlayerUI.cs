@@ -19,5 +19,6 @@ public class PlayerUi : MonoBehaviour
 		{
 		}
 		comp.SetPlayerSettings(playerSettings);
+		comp.SetMenuInput(GetComponentInChildren<MenuInput>());
 	}
 }

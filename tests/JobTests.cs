@@ -67,7 +67,7 @@ public class JobTests : Play
 		Assert.Equal(-1024, One<SwipeArea>().scrollRoot.localPosition.x, 0);
 		Run("drag:300,150:900,150:0.2", "wait:2", "tap:LevelButton@2", "wait:1");
 		Assert.Equal("Menu", Application.loadedLevelName);
-		Run("tap:LevelButton@1", "wait:1");
+		Run("tap:LevelButton@1", "tap:LevelButton@0", "wait:1");
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Equal(1, Saved().LastLevel);
 	}

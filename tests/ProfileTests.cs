@@ -29,6 +29,8 @@ public class ProfileTests : Play
 		achievements.ReportAchievement(AchievementId.RubBelly);
 		achievements.ReportAchievement(AchievementId.RubBelly);
 		Assert.Equal(1, Count("achievement rub_belly"));
+		new AchievementManager(new GameObject("Next scene").AddComponent<PlayerProfile>()).ReportAchievement(AchievementId.RubBelly);
+		Assert.Equal(1, Count("achievement rub_belly"));
 		Assert.False(Logged("get_all_achievements"));
 
 		for (int i = 0; i < (int)AchievementId.AllAchievements; i++)
