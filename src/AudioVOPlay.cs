@@ -16,18 +16,21 @@ public class AudioVOPlay : MonoBehaviour
 		{
 			return;
 		}
-		// The flag is set even when no handler is found or one was already assigned, so voPlaying
-		// can stay true with no VO playing.
-		voPlaying = true;
+		// A handler assigned beforehand is played as it is; otherwise it is looked up by name.
 		if(audioVO == null)
 		{
 			GameObject target = GameObject.Find(targetAudioHandler);
 			if (target != null)
 			{
 				audioVO = target.GetComponent<AudioHandler>();
-				audioVO.Play();
-				played = true;
 			}
+		}
+		// The flag is set only when something plays, so the instance that set it clears it.
+		if(audioVO != null)
+		{
+			voPlaying = true;
+			audioVO.Play();
+			played = true;
 		}
 	}
 	

@@ -81,7 +81,7 @@ public class Button : MonoBehaviour
 	public void Hide()
 	{
 		// Also disables the collider, so a hidden button never stays clickable.
-		Deactivate();
+		collider.enabled = false;
 		renderer.enabled = false;
 	}
 }

@@ -17,26 +17,26 @@ public class Effect : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The world position is set to zero, not the local one, so the effect sits at the origin
-	/// rather than on its parent.
+	/// The effect becomes a child of the transform and sits exactly on it.
 	/// </summary>
 	public void PlayEffectOnParent(Transform spawnTransform)
 	{
 		transform.parent = spawnTransform;
-		transform.rotation = new Quaternion();
-		transform.position = Vector3.zero;
+		transform.localRotation = Quaternion.identity;
+		transform.localPosition = Vector3.zero;
 		PlayInternalEffect();
 	}
 	
 	/// <summary>
-	/// The effects start before the object is activated and moved into place.
+	/// The effects start once the object is moved into place and activated, so a stopped pooled
+	/// effect plays again.
 	/// </summary>
 	public void PlayEffect(Transform spawnTransform)
 	{
-		PlayInternalEffect();
 		transform.position = spawnTransform.position;
 		transform.rotation = spawnTransform.rotation;
 		gameObject.SetActiveRecursively(true);
+		PlayInternalEffect();
 	}
 	
 	private void PlayInternalEffect()

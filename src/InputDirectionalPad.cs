@@ -117,7 +117,8 @@ public class InputDirectionalPad : MonoBehaviour
 	{
 		leftInput.Pressed();
 		
-		if(rightInput.IsPressed) 
+		// Without an assigned cart the press is recorded but no ability is used.
+		if(rightInput.IsPressed && cartControl != null) 
 			UseAbility();
 	}
 	

@@ -21,11 +21,11 @@ public class LevelCompleteGamePointsText : MonoBehaviour
 	void Check()
 	{
 		// When the remaining gap is smaller than one step it snaps to the target, which stops it
-		// overshooting.
+		// overshooting; a gap under updateCount points gives a zero step and snaps at once.
 		if(targetScore != currentScore)
 		{
 			float score = Mathf.Abs(targetScore.Points-currentScore.Points);
-			if(score < deltaScore.Points)
+			if(score < deltaScore.Points || deltaScore.Points == 0)
 			{
 				currentScore = targetScore;
 			}

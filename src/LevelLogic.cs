@@ -177,13 +177,13 @@ public class LevelLogic : MonoBehaviour
 	
 	protected void SendWorldEvent(string eventName)
 	{
-		// Visits every GameObject, not just roots, so a receiver gets the message once for itself
-		// and once for each ancestor.
+		// Visits every GameObject and sends to that object alone, so each receiver gets the message
+		// once.
 		UnityEngine.Object[] roots = FindObjectsOfType(typeof(GameObject));
 		foreach (UnityEngine.Object o in roots)
 		{
 			GameObject go = o as GameObject;
-			go.BroadcastMessage(eventName, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage(eventName, null, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	

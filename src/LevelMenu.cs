@@ -55,9 +55,8 @@ public class LevelMenu : Menu
 			
 			LevelSelectButton lsButton = levelButton.GetComponentInChildren<LevelSelectButton>();
 			
-			// Indexed by i, not levelId, so Levels must hold at least numberOfLevels entries for
-			// this world.
-			LevelData level = playerSettings.Data.Levels[i];
+			// Indexed by level id, so Levels must hold an entry for each level of this world.
+			LevelData level = playerSettings.Data.Levels[startLevelId+i];
 			
 			int levelId = startLevelId+i;
 			// Opens on the page that holds the last level played.

@@ -71,10 +71,9 @@ public abstract class Menu : MonoBehaviour
 		{
 			if (!waitingForAnimation.isPlaying)
 			{
-				waitingForAnimationDelegate();
-				// Cleared after the call, so a delegate that starts a new transition would have it
-				// dropped.
+				// Cleared before the call, so a delegate that starts a new transition keeps it.
 				waitingForAnimation = null;
+				waitingForAnimationDelegate();
 			}
 		}
 	}

@@ -19,11 +19,11 @@ public class ObjectToJson
 			{
 				json += ", ";
 			}
-			// Null property values throw here.
-			string valString = val.ToString ();
+			string valString = val == null ? "null" : val.ToString ();
 			double temp = 0;
-			// Anything parsing as a number is written bare; a string "12" also loses its quotes.
-			bool doubleParseSuccess = double.TryParse (valString, out temp);
+			// Null and anything parsing as a number are written bare; a string "12" also loses its
+			// quotes.
+			bool doubleParseSuccess = val == null || double.TryParse (valString, out temp);
 			if (doubleParseSuccess) {
 				json += string.Format (" \"{0}\": {1} ", propName, valString);
 			} else {

@@ -8,6 +8,8 @@ public class PlayOnAwakeUnique : MonoBehaviour {
 	public static bool isPlaying = false;
 	
 	public AudioHandler audioHandler;
+	
+	private bool played = false;
 					
 	void Awake ()
 	{
@@ -16,11 +18,13 @@ public class PlayOnAwakeUnique : MonoBehaviour {
 		isPlaying = true;
 		
 		audioHandler.Play();
+		played = true;
 	}
 	
 	void OnDestroy()
 	{
-		// Any instance that is destroyed clears the flag, including ones that never played.
-		isPlaying = false;
+		// Only the instance that played clears the flag.
+		if (played)
+			isPlaying = false;
 	}
 }

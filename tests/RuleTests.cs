@@ -144,13 +144,77 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void JsonWritesNumbersBareAndTextQuoted()
+	public void JsonWritesNumbersAndNullBareAndTextQuoted()
 	{
-		string json = ObjectToJson.ConvertObject(new UploadLevelStart(new LevelId(7), null, new PlayerProfileData()));
+		UploadLevelStart start = new UploadLevelStart(new LevelId(7), null, new PlayerProfileData());
+		start.device_name = null;
+		string json = ObjectToJson.ConvertObject(start);
 		Assert.StartsWith("{ \"score\": 0 , ", json);
 		Assert.Contains(" \"type\": \"level_start\" ", json);
 		Assert.Contains(" \"level\": 7 ", json);
 		Assert.Contains(" \"control_method\": \"Touch\" ", json);
+		Assert.Contains(" \"device_name\": null ", json);
 		Assert.EndsWith("}", json);
+	}
+
+	[Fact]
+	public void AButtonThatHidesOnClickHidesAndStillActs()
+	{
+		Start("Level1");
+		Run("wait:0.5");
+		Button pause = Find("PauseButton").GetComponent<Button>();
+		pause.hideOnClick = true;
+		Run("tap:PauseButton", "wait:0.1");
+		Assert.True(One<RaceLogic>().IsPaused);
+		Assert.False(pause.GetComponent<Renderer>().enabled);
+		Assert.False(pause.GetComponent<Collider>().enabled);
+	}
+
+	[Fact]
+	public void BothPadButtonsWithoutACartUseNoAbility()
+	{
+		Saved(data => data.ControlMethod = PlayerProfileData.ControlMethodType.DirectionalPad);
+		Start("Level1");
+		Run("wait:0.1");
+		One<Hud>().ReleaseCart();
+		Find("RightButton").GetComponent<Button>().PerformDown();
+		Find("LeftButton").GetComponent<Button>().PerformDown();
+		Assert.True(One<CartLogic>().transform.position.y < -4.5f);
+	}
+
+	[Fact]
+	public void ALevelMenuShowsTheMedalsOfItsOwnLevels()
+	{
+		Saved(data => { data.Levels[2].Unlocked = true; data.Levels[2].ScoreMedal = LevelData.MedalType.Gold; });
+		Start();
+		Run("wait:1", "tap:StartButton", "wait:1");
+		LevelMenu world = One<WorldMenu>().worldButtons[0].worldObject.GetComponent<LevelMenu>();
+		world.startLevelId = 2;
+		world.numberOfLevels = 2;
+		Run("tap:World1Button", "wait:1");
+		Assert.True(Shown(Find("LevelButton@2"), "ScoreGoldMedal"));
+		Assert.True(Shown(Find("LevelButton@3"), "Locked"));
+	}
+
+	[Fact]
+	public void AVoiceOverAssignedBeforehandPlaysOnItsCue()
+	{
+		Start("Level1");
+		AudioVOPlay cue = One<AudioVOPlay>();
+		cue.audioVO = Find("VoiceOver").GetComponent<AudioHandler>();
+		Run("wait:0.5");
+		Assert.True(cue.audioVO.GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
+	public void GamePointsCountUpToATargetLessThanAStepAway()
+	{
+		Start();
+		LevelCompleteGamePointsText points = new GameObject("Points").AddComponent<LevelCompleteGamePointsText>();
+		points.textMesh = points.gameObject.AddComponent<TextMesh>();
+		points.SetScore(new GamePoints(1000L));
+		points.SetScore(new GamePoints(1010L));
+		Run("wait:0.5");
+		Assert.Equal("1010 Points", points.textMesh.text);
 	}
 }
