@@ -55,10 +55,10 @@ public class LevelMenu : Menu
 			
 			LevelSelectButton lsButton = levelButton.GetComponentInChildren<LevelSelectButton>();
 			
-			// Indexed by level id, so Levels must hold an entry for each level of this world.
-			LevelData level = playerSettings.Data.Levels[startLevelId+i];
-			
 			int levelId = startLevelId+i;
+			// Indexed by level id, so Levels must hold an entry for each level of this world.
+			LevelData level = playerSettings.Data.Levels[levelId];
+			
 			// Opens on the page that holds the last level played.
 			if (levelId == playerSettings.Data.LastLevel) swiper.SelectPage (page);
 			
