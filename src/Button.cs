@@ -33,9 +33,6 @@ public class Button : MonoBehaviour
 			PlayButtonSound();
 			OnButtonPressed();
 		}
-		else
-		{
-		}
 	}
 	
 	void PlayButtonSound()

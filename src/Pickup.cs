@@ -58,8 +58,5 @@ public abstract class Pickup : MonoBehaviour
 		{
 			OnCart(cart);
 		}
-		else
-		{
-		}
 	}
 }

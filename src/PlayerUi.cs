@@ -15,9 +15,6 @@ public class PlayerUi : MonoBehaviour
 		// LastWorld indexes menuObjects directly; a value out of range throws.
 		GameObject mainMenu = Instantiate(menuObjects[world]) as GameObject;
 		Menu comp = mainMenu.GetComponentInChildren<Menu>();
-		if (!playerSettings)
-		{
-		}
 		comp.SetPlayerSettings(playerSettings);
 		comp.SetMenuInput(GetComponentInChildren<MenuInput>());
 	}
