@@ -199,7 +199,7 @@ public class LevelCompleteMenu : Menu
 		
 	void ShowScorePercentage(float percentage)
 	{
-		BroadcastMessage("OnShowScorePercentage", (object)percentage);
+		BroadcastMessage("OnShowScorePercentage", percentage);
 		
 		// Shows the start total plus the score reward only; the boost reward is added at the boost
 		// step.
@@ -209,7 +209,7 @@ public class LevelCompleteMenu : Menu
 	
 	void ShowSpeedBoostCount(int count)
 	{
-		BroadcastMessage("OnShowSpeedBoostCount", (object)count);
+		BroadcastMessage("OnShowSpeedBoostCount", count);
 		
 		GamePoints gamePoints = startGamePoints + logic.GamePointsForScore + logic.GamePointsForSpeedBoost;
 		BroadcastMessage("OnShowGamePoints", gamePoints);

@@ -48,8 +48,8 @@ public class RaceTimer : MonoBehaviour {
 		int time = SecondsSinceStart;
 		// Minutes are not capped or wrapped, so 125 minutes shows as 125:00; only values below 10
 		// get a leading zero.
-		int minutes = (int)(time/60);
-		int seconds = (int)(time%60);
+		int minutes = time/60;
+		int seconds = time%60;
 
 		return NumberToString(minutes) +":"+ NumberToString(seconds);
 		}
