@@ -20,9 +20,7 @@ public class LevelCompleteEffects : MonoBehaviour
 	
 	private LevelCompleteButtonEffect SpawnCompleteButton(GameObject completeButton)
 	{
-		var button = Spawn(completeButton).GetComponentInChildren<LevelCompleteButtonEffect>();
-		
-		return button;
+		return Spawn(completeButton).GetComponentInChildren<LevelCompleteButtonEffect>();
 	}
 
 	void OnShowScoreComplete(LevelAward.LevelAwardEnum awardLevel)

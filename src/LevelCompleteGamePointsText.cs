@@ -24,8 +24,8 @@ public class LevelCompleteGamePointsText : MonoBehaviour
 		// overshooting; a gap under updateCount points gives a zero step and snaps at once.
 		if(targetScore != currentScore)
 		{
-			float score = Mathf.Abs(targetScore.Points-currentScore.Points);
-			if(score < deltaScore.Points || deltaScore.Points == 0)
+			float difference = Mathf.Abs(targetScore.Points-currentScore.Points);
+			if(difference < deltaScore.Points || deltaScore.Points == 0)
 			{
 				currentScore = targetScore;
 			}

@@ -65,20 +65,17 @@ public class PipeInput : MonoBehaviour
 	
 	float AngleMovement(Vector2 position, Vector2 oldPosition)
 	{
-		Vector2 latestTouch = position;
-		Vector2 delta = latestTouch - oldPosition;
+		Vector2 delta = position - oldPosition;
 	
-		Vector2 p = RelativeCenterPosition(position);
+		Vector2 relativePosition = RelativeCenterPosition(position);
 
 
 		// The signs of the quadrant choose which drag direction counts as clockwise, so the same
 		// gesture turns the pipe the same way anywhere around the pivot.
-		float m = Mathf.Sign(p.y);
-		float n = Mathf.Sign(-p.x);
+		float xDirection = Mathf.Sign(relativePosition.y);
+		float yDirection = Mathf.Sign(-relativePosition.x);
 		
-		float ang = n * delta.y + m * delta.x;
-
-		return ang;
+		return yDirection * delta.y + xDirection * delta.x;
 	}
 	
 	private void OnTouchMoved(Vector2 position)
