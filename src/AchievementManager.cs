@@ -28,7 +28,6 @@ public class AchievementManager
 			return "complete_lvl_1";
 			
 		case AchievementId.CompleteLevel5:
-			// Only whole elapsed seconds count, so 59.9 seconds still reads as 00:59.
 			return "complete_lvl_5";
 			
 		case AchievementId.CompleteLevel13:

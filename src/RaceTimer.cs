@@ -10,6 +10,7 @@ public class RaceTimer : MonoBehaviour {
 		Reset();
 	}
 	
+	// Only whole elapsed seconds count, so 59.9 seconds still reads as 00:59.
 	public int SecondsSinceStart {
 		get { return (int)raceTime; }		
 	}
