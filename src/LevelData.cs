@@ -43,7 +43,7 @@ public class PlayerProfileData
 	{
 		// Filled so indexing never hits null; loaded data replaces the array with whatever length
 		// was saved.
-		for (int levelIdx = 0; levelIdx < 256; ++levelIdx)
+		for (int levelIdx = 0; levelIdx < Levels.Length; ++levelIdx)
 		{
 			Levels[levelIdx] = new LevelData();
 		}
