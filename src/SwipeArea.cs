@@ -88,7 +88,7 @@ public class SwipeArea : MonoBehaviour
 			// swipe direction, clamped to the ends.
 			if (Mathf.Abs(speedX) > 600)
 			{
-				int newIndex = selectedButtonIndex + -((int)Mathf.Sign(speedX));
+				int newIndex = selectedButtonIndex - (int)Mathf.Sign(speedX);
 			
 				selectedButtonIndex = Mathf.Clamp(newIndex, 0, NumberOfButtons - 1);
 				return;
