@@ -25,12 +25,8 @@ namespace UnityEngine
 		public static Action<string> Output = Console.WriteLine;
 		static int FrameCount;
 
-		// Input for the current frame, as the host sets it; cleared after each frame but the held
-		// buttons and the mouse position.
+		// The touches of the current frame, as the host sets them; cleared after each frame.
 		public static readonly List<Touch> Touches = new List<Touch>();
-		public static Vector3 MousePosition;
-		public static readonly bool[] MouseDown = new bool[3], MouseUp = new bool[3], MouseHeld = new bool[3];
-		public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>(), KeysUp = new HashSet<KeyCode>();
 
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 		public static int LoadedIndex { get { return loadedIndex; } }
@@ -169,10 +165,6 @@ namespace UnityEngine
 				LoadScene(index);
 			}
 			Touches.Clear();
-			KeysDown.Clear();
-			KeysUp.Clear();
-			Array.Clear(MouseDown, 0, 3);
-			Array.Clear(MouseUp, 0, 3);
 		}
 
 		static void CallEnabled(List<Component> all, string message)
@@ -473,7 +465,6 @@ namespace UnityEngine
 				Transform t = copy.transform;
 				t.localPosition = source.transform.localPosition;
 				t.localRotation = source.transform.localRotation;
-				t.localScale = source.transform.localScale;
 				if (source != sourceRoot)
 					t.SetParentKeepLocal((Transform)map[source.transform.parent]);
 				foreach (Component c in source.components)

@@ -197,7 +197,6 @@ namespace UnityEngine
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 		[NonSerialized] Transform parentTransform;
 		[NonSerialized] internal List<Transform> children = new List<Transform>();
 
@@ -241,15 +240,14 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
-			Vector3 local = localRotation * Vector3.Scale(localScale, p) + localPosition;
+			Vector3 local = localRotation * p + localPosition;
 			return parent == null ? local : parent.TransformPoint(local);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 inParent = parent == null ? p : parent.InverseTransformPoint(p);
-			Vector3 v = Quaternion.Inverse(localRotation) * (inParent - localPosition);
-			return new Vector3(v.x / localScale.x, v.y / localScale.y, v.z / localScale.z);
+			return Quaternion.Inverse(localRotation) * (inParent - localPosition);
 		}
 
 		public int GetChildCount() { return children.Count; }

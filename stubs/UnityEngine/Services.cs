@@ -40,22 +40,23 @@ namespace UnityEngine
 
 	public enum KeyCode { A, P }
 
+	/// <summary>A device: touches only, no mouse or keyboard.</summary>
 	public static class Input
 	{
 		public static Touch[] touches { get { return Engine.Touches.ToArray(); } }
-		public static Vector3 mousePosition { get { return Engine.MousePosition; } }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
-		/// <summary>A touch that begins also counts as the left mouse button going down, as on a
+		/// <summary>A touch that begins counts as the left mouse button going down, as on a
 		/// device.</summary>
 		public static bool GetMouseButtonDown(int button)
 		{
-			return Engine.MouseDown[button] || (button == 0 && Engine.Touches.Exists(t => t.phase == TouchPhase.Began));
+			return button == 0 && Engine.Touches.Exists(t => t.phase == TouchPhase.Began);
 		}
 
-		public static bool GetMouseButtonUp(int button) { return Engine.MouseUp[button]; }
-		public static bool GetMouseButton(int button) { return Engine.MouseHeld[button]; }
-		public static bool GetKeyDown(KeyCode key) { return Engine.KeysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return Engine.KeysUp.Contains(key); }
+		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return false; }
 	}
 
 	public static class Screen
@@ -109,10 +110,10 @@ namespace UnityEngine
 		public static void UnloadUnusedAssets() { }
 	}
 
+	/// <summary>Nothing is drawn, so the shaders' global values go nowhere.</summary>
 	public static class Shader
 	{
-		static readonly Dictionary<string, float> globalFloats = new Dictionary<string, float>();
-		public static void SetGlobalFloat(string name, float value) { globalFloats[name] = value; }
+		public static void SetGlobalFloat(string name, float value) { }
 	}
 
 	public static class RenderSettings
